@@ -268,6 +268,9 @@ namespace TestEnvironment.Controllers {
 	[HttpDelete("{id:int}")]
 	public async Task<ActionResult> DeleteBook(int id){
 	    var book = await _bookDbContext.Book.FindAsync(id);
+	    if (book == null) {
+	        return NotFound();
+	    }
 	    // Remove takes the entity that FindAsync just loaded and tracked. Nothing touches the
 	    // database until SaveChangesAsync.
 	    _bookDbContext.Book.Remove(book); // Sync because entity mannaged by the DbContext

@@ -47,6 +47,9 @@ namespace TestEnvironment.Controllers {
 	[HttpDelete("{id:int}")]
 	public async Task<ActionResult> DeleteReview(int id){
 	    var review = await _bookDbContext.Review.FindAsync(id);
+	    if (review == null) {
+	        return NotFound();
+	    }
 	    _bookDbContext.Review.Remove(review); // Sync because entity mannaged by the DbContext
 	    await _bookDbContext.SaveChangesAsync();
 	    return Ok(); 

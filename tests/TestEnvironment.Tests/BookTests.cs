@@ -49,13 +49,14 @@ namespace TestEnvironment.Tests {
         }
 
         [Fact]
-        public async Task DeletesBook() {
+        public async Task DeletesBookAndAnswers404ForUnknownId() {
             await PostOk("api/Book", new { title = "Avots" });
 
             var response = await Client.DeleteAsync("api/Book/1");
 
             response.EnsureSuccessStatusCode();
             Assert.Empty(await Titles("api/Book"));
+            Assert.Equal(HttpStatusCode.NotFound, (await Client.DeleteAsync("api/Book/1")).StatusCode);
         }
 
         [Fact]

@@ -47,13 +47,14 @@ namespace TestEnvironment.Tests {
         }
 
         [Fact]
-        public async Task DeletesReview() {
+        public async Task DeletesReviewAndAnswers404ForUnknownId() {
             await PostOk("api/Review", new { bookId = 7, text = "Laba" });
 
             var response = await Client.DeleteAsync("api/Review/1");
 
             response.EnsureSuccessStatusCode();
             Assert.Empty(await Reviews());
+            Assert.Equal(HttpStatusCode.NotFound, (await Client.DeleteAsync("api/Review/1")).StatusCode);
         }
     }
 }
